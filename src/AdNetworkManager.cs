@@ -76,6 +76,7 @@ public class AdNetworkManager : MonoBehaviour {
 		SetupAdColony();
 		SetupVungle();
 
+		ShowChartboostInterstitialAtStartup();
 
 	}
 

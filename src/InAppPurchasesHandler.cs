@@ -112,6 +112,12 @@ public class InAppPurchasesHandler : MonoBehaviour {
 		}
 	}
 
+	// Remove Ads button
+	public void BuyRemoveAds()
+	{
+		NPBinding.Billing.BuyProduct (GlobalVariables.sharedGlobalVariables.androidRemoveAdsIAP);
+	}
+
 	private void UnlockProducts(string productID)
 	{
 		if (productID == GlobalVariables.sharedGlobalVariables.androidRemoveAdsIAP) 

@@ -25,4 +25,22 @@ public class InGameVariables : MonoBehaviour {
 		current = this;
 	}
 
+	// Play button, on the main menu
+	public void Play()
+	{
+		isOnMainMenu = false;
+		SoundManager.sharedSoundManager.PlayButtonSound ();
+		TweenManager.current.SlideOutMainMenu ();
+		TweenManager.current.SlideInInGameCanvas ();
+	}
+
+	// Continue button, on the continue canvas after a rewarded video
+	public void Continue()
+	{
+		isGameOver = false;
+		didUseFreeContinueAlready = true;
+		TweenManager.current.SlideOutContinueCanvas ();
+		TweenManager.current.SlideInInGameCanvas ();
+	}
+
 }

@@ -135,4 +135,19 @@ public class SoundManager : MonoBehaviour
         // No mute check here, so music can be stopped even while muted.
         BGMAudioSource.Stop();
     }
+
+    // Mute button
+    public void ToggleMute()
+    {
+        PlayerPrefs.SetInt("MutePreference", IsMuted() ? 0 : 1);
+
+        if(IsMuted() == true)
+        {
+            StopBackgroundMusic();
+        }
+        else
+        {
+            PlayBackgroundMusic();
+        }
+    }
 }
