@@ -26,7 +26,7 @@ public static class GameScene
         });
         NPSettings.Billing.Products = new[]
         {
-            new BillingProduct { Name = "Remove Ads", ProductIdentifier = GlobalVariables.sharedGlobalVariables.androidRemoveAdsIAP },
+            new BillingProduct { ProductIdentifier = GlobalVariables.sharedGlobalVariables.androidRemoveAdsIAP },
         };
         Add<SoundManager>("SoundManager", sound =>
         {

@@ -64,7 +64,7 @@ namespace VoxelBusters.NativePlugins
 
     public class BillingProduct
     {
-        public string Name, ProductIdentifier;
+        public string ProductIdentifier;
     }
 
     public class BillingSettings
