@@ -47,8 +47,8 @@ public static class GameScene
         GameObject bubbleSet = Place("BubbleSet", 10);
         Add<InGameVariables>("InGameVariables", variables =>
         {
-            variables.timeIncrements = 0.002f;
-            variables.maxDifficulty = 0.006f;
+            variables.timeIncrements = 0.12f;
+            variables.maxDifficulty = 0.36f;
             variables.bubbleSet = bubbleSet;
         });
         Add<BubbleStateTracker>("BubbleStateTracker");

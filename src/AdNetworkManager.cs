@@ -203,10 +203,10 @@ public class AdNetworkManager : MonoBehaviour {
 			return;
 		}
 
-		// With triesBeforeShowingInterstitial = 3, calls made while currentTry is 0, 1, 2 and 3
-		// only count up. The call made while it is 4 shows the ad and resets it to 0, so the ad
-		// appears on every fifth game over.
-		if (GlobalVariables.sharedGlobalVariables.currentTry > GlobalVariables.sharedGlobalVariables.triesBeforeShowingInterstitial) {
+		// With triesBeforeShowingInterstitial = 3, calls made while currentTry is 0, 1 and 2
+		// only count up. The call made while it is 3 shows the ad and resets it to 0, so the ad
+		// appears on every fourth game over.
+		if (GlobalVariables.sharedGlobalVariables.currentTry >= GlobalVariables.sharedGlobalVariables.triesBeforeShowingInterstitial) {
 		
 			Debug.Log("Reached 3 gameovers. Showing interstitial now");
 	        // Show an interstitial 

@@ -19,9 +19,9 @@ public class Timer : MonoBehaviour
             {
                 if(inGameVariables.isGameOver == false)
                 {
-                    // The factor is taken every frame without deltaTime scaling. At 60 fps a
-                    // factor of 0.01 drains an extra 0.6 s per second.
-                    inGameVariables.currentTime -= Time.deltaTime + inGameVariables.timeReducerFactor;
+                    // The factor is an extra drain in seconds per second, scaled by deltaTime so
+                    // the clock runs alike at any frame rate.
+                    inGameVariables.currentTime -= Time.deltaTime * (1 + inGameVariables.timeReducerFactor);
                     if (inGameVariables.currentTime <= 0)
                     {
                         inGameVariables.currentTime = 0;

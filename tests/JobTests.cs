@@ -44,7 +44,7 @@ public class JobTests
         Game.Run("click Play");
         Game.Tap(true, 10);
         Assert.Equal(2, Game.Variables.currentLevel);
-        Assert.Equal(0.002f, Game.Variables.timeReducerFactor);
+        Assert.Equal(0.12f, Game.Variables.timeReducerFactor);
         string printed = Game.Printed();
         Assert.Contains("[LevelFlash] Level 2", printed);
         Assert.Contains("[audio] one shot level up", printed);
@@ -62,6 +62,20 @@ public class JobTests
         Game.Run("wait 10");
         Assert.True(Game.Variables.isGameOver);
         Assert.Equal(0, Game.Variables.currentTime);
+    }
+
+    [Fact]
+    public void Clock_drains_alike_at_any_frame_rate()
+    {
+        Game.Start();
+        Game.Run("click Play");
+        Game.Tap(true, 10);
+        float start = Game.Variables.currentTime;
+        Game.Run("wait 1");
+        float drainAt60 = start - Game.Variables.currentTime;
+        for (int frame = 0; frame < 30; frame++)
+            Engine.RunFrame(1f / 30);
+        Assert.Equal(drainAt60, start - drainAt60 - Game.Variables.currentTime, 3);
     }
 
     [Fact]
@@ -115,10 +129,10 @@ public class JobTests
     }
 
     [Fact]
-    public void Interstitial_shows_on_every_fifth_game_over_across_retries()
+    public void Interstitial_shows_on_every_fourth_game_over_across_retries()
     {
         Game.Start();
-        for (int run = 0; run < 4; run++)
+        for (int run = 0; run < 3; run++)
             Game.LoseRun();
         Assert.DoesNotContain("interstitial shown at GameOver", Game.Printed());
         Game.LoseRun();
