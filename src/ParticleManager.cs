@@ -14,11 +14,11 @@ public class ParticleManager : MonoBehaviour {
 
 	public void SpawnCorrectParticlesAt(Vector3 position)
 	{
-		GameObject particle = (GameObject)Instantiate (particleForCorrect, position, Quaternion.identity);
+		Instantiate (particleForCorrect, position, Quaternion.identity);
 	}
 
 	public void SpawnMistakeParticlesAt(Vector3 position)
 	{
-		GameObject particle = (GameObject)Instantiate (particleForMistake, position, Quaternion.identity);
+		Instantiate (particleForMistake, position, Quaternion.identity);
 	}
 }
