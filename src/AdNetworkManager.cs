@@ -245,7 +245,7 @@ public class AdNetworkManager : MonoBehaviour {
 			// No continue is granted on this path; the dialog callback only logs.
 			Debug.Log("Chartboost video not available");
 
-			UI.AlertDialogCompletion tempDataForLinkPopup = delegate (string _buttonPressed)
+			UI.AlertDialogCompletion alertDialogCompletion = delegate (string _buttonPressed)
 	        {
 	            Debug.Log("Alert dialog closed");
 	            Debug.Log("ButtonPressed=" + _buttonPressed);
@@ -255,7 +255,7 @@ public class AdNetworkManager : MonoBehaviour {
 				"Notification",
 				"No video ads available at the moment. Please try again later.",
 				"OK",
-				tempDataForLinkPopup
+				alertDialogCompletion
 			);
 
 		}
@@ -350,7 +350,7 @@ public class AdNetworkManager : MonoBehaviour {
 		} else {
 			Debug.Log("AdColony Video Not Available");
 
-			UI.AlertDialogCompletion tempDataForLinkPopup = delegate (string _buttonPressed)
+			UI.AlertDialogCompletion alertDialogCompletion = delegate (string _buttonPressed)
 	        {
 	            Debug.Log("Alert dialog closed");
 	            Debug.Log("ButtonPressed=" + _buttonPressed);
@@ -360,7 +360,7 @@ public class AdNetworkManager : MonoBehaviour {
 				"Notification",
 				"No video ads available at the moment. Please try again later.",
 				"OK",
-				tempDataForLinkPopup
+				alertDialogCompletion
 			);
 
 		}
@@ -418,7 +418,7 @@ public class AdNetworkManager : MonoBehaviour {
 		} else {
 			Debug.Log("Vungle video not available");
 
-			UI.AlertDialogCompletion tempDataForLinkPopup = delegate (string _buttonPressed)
+			UI.AlertDialogCompletion alertDialogCompletion = delegate (string _buttonPressed)
 	        {
 	            Debug.Log("Alert dialog closed");
 	            Debug.Log("ButtonPressed=" + _buttonPressed);
@@ -428,7 +428,7 @@ public class AdNetworkManager : MonoBehaviour {
 				"Notification",
 				"No video ads available at the moment. Please try again later.",
 				"OK",
-				tempDataForLinkPopup
+				alertDialogCompletion
 			);
 		}
 
